@@ -109,7 +109,7 @@ namespace VALVIVEX.PdWixTest
         {
             if (listBox1.InvokeRequired)
             {
-                PdWixUtils.setCurrentVersionTextboxCallback d = new PdWixUtils.setCurrentVersionTextboxCallback(appendProcessOutputToListbox);
+                PdWixUtils.setCurrentVersionTextboxCallback d = new PdWixUtils.setCurrentVersionTextboxCallback(setCurrentVersionTextbox);
                 this.Invoke(d, new object[] { text, b });
                 return;
             }
@@ -124,7 +124,7 @@ namespace VALVIVEX.PdWixTest
         {
             if (listBox1.InvokeRequired)
             {
-                PdWixUtils.setNlsLangTextboxCallback d = new PdWixUtils.setNlsLangTextboxCallback(appendProcessOutputToListbox);
+                PdWixUtils.setNlsLangTextboxCallback d = new PdWixUtils.setNlsLangTextboxCallback(setNlsLangTextbox);
                 this.Invoke(d, new object[] { text, b });
                 return;
             }

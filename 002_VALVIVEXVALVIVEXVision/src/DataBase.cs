@@ -12,7 +12,7 @@ using System.Data.OracleClient;
 
 
 using System.Security.Cryptography;
-using VALVIVEX.OracleUtils;
+using VALVIVEX.VALVIVEXVision.OracleUtils;
 
 
 namespace VALVIVEX.VALVIVEXVision
@@ -164,7 +164,7 @@ namespace VALVIVEX.VALVIVEXVision
 				return ActionResult.Failure;
 			}
 
-			if (parms.databaseType == SetupUtils.SetupParams.eDatabaseType.PDB)
+			if (parms.databaseType == SetupUtils.SetupParams.eDatabaseType.PdbPluggable)
 			{
 				createPluggableDatabase(parms, progressCallback);
 			}
@@ -186,8 +186,8 @@ namespace VALVIVEX.VALVIVEXVision
                         if (dr == DialogResult.No) return ActionResult.Failure;
                     }
 
-                    if (parms.databaseType == SetupUtils.SetupParams.eDatabaseType.NONCDBCDB || 
-                        parms.databaseType == SetupUtils.SetupParams.eDatabaseType.CDB)
+                    if (parms.databaseType == SetupUtils.SetupParams.eDatabaseType.SingleInstanceLocal || 
+                        parms.databaseType == SetupUtils.SetupParams.eDatabaseType.CdbContainer)
                     {
                         deleteDatabaseInstance(parms, progressCallback);
                     }
@@ -241,7 +241,7 @@ namespace VALVIVEX.VALVIVEXVision
 			// Create applicationUser
 			grantDbPrivilegesToInterfaceUser(parms, "createuser.log");
 
-            if (parms.databaseType == SetupUtils.SetupParams.eDatabaseType.CDB)
+            if (parms.databaseType == SetupUtils.SetupParams.eDatabaseType.CdbContainer)
             {
                 return ActionResult.Success;
             }
@@ -790,7 +790,7 @@ END;
                 dbconfig, parms.globalDBName, parms.sid, parms.sysPassword, parms.sysPassword,
                 (parms.GetOracleVersion(2) == "12.2" && !parms.usingWindowsBuiltInAccount) ? string.Format("-oracleHomeUserName {0} -oracleHomeUserPassword {1}", parms.oracleHomeUserName, parms.oracleHomeUserPassword)
                     : (parms.GetOracleVersion(2) == "12.1" && !parms.usingWindowsBuiltInAccount) ? string.Format("-serviceUserPassword {0}", parms.oracleHomeUserPassword) : "",
-                parms.GetOracleVersion(1) == "12" ? "-createAsContainerDatabase " + (parms.databaseType == SetupUtils.SetupParams.eDatabaseType.CDB ? "true" : "false") : "",
+                parms.GetOracleVersion(1) == "12" ? "-createAsContainerDatabase " + (parms.databaseType == SetupUtils.SetupParams.eDatabaseType.CdbContainer ? "true" : "false") : "",
                 parms.GetOracleVersion(1) == "12" ? "" : string.Format("DATAFILE_DIR=\"{0}\",", parms.scriptDir),
                 umem, umem,
                 parms.dataFileDestination, parms.recoveryAreaDestination,
@@ -818,7 +818,7 @@ END;
 
 		private static bool createPluggableDatabase(SetupUtils.SetupParams parms, ProgressCallback progressCallback)
 		{
-			if (parms.databaseType == SetupUtils.SetupParams.eDatabaseType.PDB)
+			if (parms.databaseType == SetupUtils.SetupParams.eDatabaseType.PdbPluggable)
 			{
 				Tools oraTools = new Tools(null);
 				oraTools.DatabaseConnectionString = String.Format("{0}:{1}/{2}", parms.serverName, parms.port, parms.globalDBName);
