@@ -1,0 +1,1 @@
+ALTER TABLE sys_info ADD (si_changed DATE);
