@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using VALVIVEX.PdWixTest;
+using VALVIVEX.Teltevo.VALVIVEXVision;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PVDBUtility.Tests
+{
+    /// <summary>
+    /// Runs the program as its start script does: the stand-in Oracle home registered, its bin
+    /// first in PATH, the stand-in's databases in a folder of the test run's own. Message boxes
+    /// and prompts are answered as they appear, and their texts kept in Messages.
+    /// </summary>
+    static class Harness
+    {
+        public static readonly string Repo = FindRepo(AppDomain.CurrentDomain.BaseDirectory);
+        public static readonly string Home = Path.Combine(Repo, "stubs", "oracle");
+        public static readonly string Root = Path.Combine(Path.GetTempPath(), "pvdb-tests-" + Process.GetCurrentProcess().Id);
+        public static readonly string Data = Path.Combine(Root, "oradata");
+
+        public static readonly ConcurrentQueue<string> Messages = new ConcurrentQueue<string>();
+        /// <summary>The answer to a message box by its text; null takes Yes or OK.</summary>
+        public static Func<string, DialogResult?> Answer = text => null;
+        public static string PromptValue = "";
+        /// <summary>An exception that a handler of the window let out.</summary>
+        private static Exception uiError;
+        /// <summary>Set on a file or folder dialog before OK is pressed on it.</summary>
+        public static string ChosenPath;
+
+        /// <summary>A database of the stand-in that the program can upgrade, on version 4.6.11226.</summary>
+        public const string UpgradeableRows =
+            "CREATE TABLE sys_info(si_id INTEGER, si_section TEXT, si_entry TEXT, si_subentry TEXT, si_value TEXT);" +
+            "INSERT INTO sys_info VALUES(2, 'Program', 'Variant', NULL, 'GPS');" +
+            "CREATE TABLE v_install_log(type TEXT, version TEXT, media_ts TEXT);" +
+            "INSERT INTO v_install_log VALUES('Upgrade', '4.0B.363', '01.02.2019'), ('Upgrade', '4.6.11226', '01.02.2020');";
+
+        static Harness()
+        {
+            Environment.SetEnvironmentVariable("ORACLE_STANDIN_DATA", Data);
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(Home, "bin") + ";:" + Environment.GetEnvironmentVariable("PATH"));
+            Run("sh", Path.Combine(Home, "register.sh"));
+            new System.Threading.Timer(_ => AnswerDialogs(), null, 100, 100);
+            Application.ThreadException += (sender, e) => uiError = e.Exception;
+        }
+
+        private static string FindRepo(string dir)
+        {
+            return Directory.Exists(Path.Combine(dir, "stubs", "oracle")) ? dir : FindRepo(Path.GetDirectoryName(dir.TrimEnd('/')));
+        }
+
+        public static string Run(string file, string args, string input = null)
+        {
+            ProcessStartInfo start = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true };
+            using (Process process = Process.Start(start))
+            {
+                process.StandardInput.Write(input ?? "");
+                process.StandardInput.Close();
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                Assert.True(process.ExitCode == 0, file + " " + args + ": " + output);
+                return output;
+            }
+        }
+
+        /// <summary>Makes a stand-in database through the stand-in's dbca, with the rows given.</summary>
+        public static void MakeDatabase(string sid, string sql = UpgradeableRows)
+        {
+            File.Delete(Path.Combine(Data, sid + ".db"));
+            Run(Path.Combine(Home, "bin", "dbca.bat"), "-silent -createDatabase -sid " + sid);
+            Run("sqlite3", Path.Combine(Data, sid + ".db"), sql);
+        }
+
+        /// <summary>A fresh copy of the example media folder.</summary>
+        public static string CopyExample()
+        {
+            string media = Path.Combine(Root, "media" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Run("cp", "-r \"" + Path.Combine(Repo, "example") + "\" \"" + media + "\"");
+            return media;
+        }
+
+        /// <summary>A pvision.ini naming the database, with the encrypted default credentials.</summary>
+        public static string WriteIni(string alias)
+        {
+            string ini = Path.Combine(Root, "pvision" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".ini");
+            File.WriteAllText(ini, "[TeltevoVision]\nDatabaseAlias=" + alias + "\nUID=" + LegacyVisionCrypto.Encrypt("interfaceversion001") + "\nPWD=" + LegacyVisionCrypto.Encrypt("secret") + "\n");
+            return ini;
+        }
+
+        [DllImport("__Internal")]
+        private static extern int mono_runtime_set_main_args(int argc, string[] argv);
+
+        /// <summary>
+        /// Starts the main window as Main does, with the command line given, on a UI thread of
+        /// its own; runs the steps there, then closes it.
+        /// </summary>
+        public static void WithForm(string[] args, Action<Form1> steps)
+        {
+            string[] commandLine = new[] { "PVDBUtility.exe" }.Concat(args).ToArray();
+            mono_runtime_set_main_args(commandLine.Length, commandLine);
+            while (Messages.TryDequeue(out _)) { }
+            Exception error = uiError = null;
+            Thread ui = new Thread(() =>
+            {
+                try
+                {
+                    using (Form1 form = new Form1())
+                    {
+                        form.Show();
+                        if (uiError != null) ExceptionDispatchInfo.Capture(uiError).Throw();
+                        steps(form);
+                    }
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(TimeSpan.FromMinutes(3)), "the window did not finish");
+            Answer = text => null;
+            error = error ?? uiError;
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>Keeps the window running until the condition holds.</summary>
+        public static void PumpUntil(Func<bool> condition)
+        {
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(clock.Elapsed < TimeSpan.FromMinutes(2), "timed out");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>Waits for a message box with this text.</summary>
+        public static void WaitForMessage(string text)
+        {
+            PumpUntil(() => Messages.Any(m => m.Contains(text)));
+        }
+
+        public static T Get<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        public static void Call(object target, string name, params object[] args)
+        {
+            target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        private static readonly ConcurrentDictionary<Form, bool> answered = new ConcurrentDictionary<Form, bool>();
+
+        private static void AnswerDialogs()
+        {
+            Form[] forms;
+            try
+            {
+                forms = Application.OpenForms.Cast<Form>().ToArray();
+            }
+            catch (InvalidOperationException)
+            {
+                return;
+            }
+            foreach (Form form in forms.Where(f => f.IsHandleCreated && f.Visible && f.Modal && answered.TryAdd(f, true)))
+            {
+                Type type = form.GetType();
+                if (type.Name == "MessageBoxForm")
+                {
+                    string text = Get<string>(form, "msgbox_text");
+                    MessageBoxButtons buttons = Get<MessageBoxButtons>(form, "msgbox_buttons");
+                    DialogResult answer = Answer(text) ?? (buttons == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK);
+                    Messages.Enqueue(text);
+                    form.BeginInvoke((Action)(() => form.DialogResult = answer));
+                }
+                else if (form is TextPromptBox prompt)
+                {
+                    form.BeginInvoke((Action)(() => { prompt.Controls.OfType<TextBox>().First().Text = PromptValue; prompt.DialogResult = DialogResult.OK; }));
+                }
+                else if (!(form is Form1))
+                {
+                    form.BeginInvoke((Action)(() => form.DialogResult = DialogResult.OK));
+                }
+            }
+        }
+    }
+}
