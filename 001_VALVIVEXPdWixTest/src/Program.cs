@@ -93,7 +93,7 @@ namespace VALVIVEX.PdWixTest
             if (listBox1.InvokeRequired)
             {
                 PdWixUtils.appendProcessOutputToListboxCallback d = new PdWixUtils.appendProcessOutputToListboxCallback(appendProcessOutputToListbox);
-                this.Invoke(d, new object[] { text, finished });
+                listBox1.Invoke(d, new object[] { text, finished });
                 return ActionResult.Success;
             }
             else
@@ -110,7 +110,7 @@ namespace VALVIVEX.PdWixTest
             if (listBox1.InvokeRequired)
             {
                 PdWixUtils.setCurrentVersionTextboxCallback d = new PdWixUtils.setCurrentVersionTextboxCallback(setCurrentVersionTextbox);
-                this.Invoke(d, new object[] { text, b });
+                listBox1.Invoke(d, new object[] { text, b });
                 return;
             }
             else
@@ -125,7 +125,7 @@ namespace VALVIVEX.PdWixTest
             if (listBox1.InvokeRequired)
             {
                 PdWixUtils.setNlsLangTextboxCallback d = new PdWixUtils.setNlsLangTextboxCallback(setNlsLangTextbox);
-                this.Invoke(d, new object[] { text, b });
+                listBox1.Invoke(d, new object[] { text, b });
                 return;
             }
             else
@@ -140,7 +140,7 @@ namespace VALVIVEX.PdWixTest
             if (listBox1.InvokeRequired)
             {
                 PdWixUtils.clearListboxCallback d = new PdWixUtils.clearListboxCallback(clearListbox);
-                this.Invoke(d);
+                listBox1.Invoke(d);
                 return;
             }
             else
