@@ -48,6 +48,7 @@ namespace PVDBUtility.Tests
         {
             Environment.SetEnvironmentVariable("ORACLE_STANDIN_DATA", Data);
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
+            Environment.SetEnvironmentVariable("FONTCONFIG_FILE", Path.Combine(Repo, "stubs", "fonts", "fonts.conf"));
             Environment.SetEnvironmentVariable("PATH", Path.Combine(Home, "bin") + ";:" + Environment.GetEnvironmentVariable("PATH"));
             Run("sh", Path.Combine(Home, "register.sh"));
             new System.Threading.Timer(_ => AnswerDialogs(), null, 100, 100);
@@ -79,6 +80,14 @@ namespace PVDBUtility.Tests
             File.Delete(Path.Combine(Data, sid + ".db"));
             Run(Path.Combine(Home, "bin", "dbca.bat"), "-silent -createDatabase -sid " + sid);
             Run("sqlite3", Path.Combine(Data, sid + ".db"), sql);
+        }
+
+        public static readonly string ProductXml = Path.Combine(Repo, "example", "product.xml");
+
+        /// <summary>The command line that starts the window on this ini and the example's product.xml.</summary>
+        public static string[] StartArgs(string ini, params string[] more)
+        {
+            return new[] { "/ini", ini, "/productxml", ProductXml }.Concat(more).ToArray();
         }
 
         /// <summary>A fresh copy of the example media folder.</summary>
@@ -127,6 +136,7 @@ namespace PVDBUtility.Tests
                 }
             });
             ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
             ui.Start();
             Assert.True(ui.Join(TimeSpan.FromMinutes(3)), "the window did not finish");
             Answer = text => null;
@@ -140,7 +150,7 @@ namespace PVDBUtility.Tests
             Stopwatch clock = Stopwatch.StartNew();
             while (!condition())
             {
-                Assert.True(clock.Elapsed < TimeSpan.FromMinutes(2), "timed out");
+                Assert.True(clock.Elapsed < TimeSpan.FromMinutes(2), "timed out; messages: " + string.Join(" | ", Messages));
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
@@ -154,12 +164,25 @@ namespace PVDBUtility.Tests
 
         public static T Get<T>(object target, string name)
         {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+            for (Type type = target.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null) return (T)field.GetValue(target);
+            }
         }
 
-        public static void Call(object target, string name, params object[] args)
+        /// <summary>Raises the control's event as a user does: Click, Leave.</summary>
+        public static void Raise(object control, string eventName)
         {
-            target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+            typeof(Control).GetMethod("On" + eventName, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>Clicks the named button or menu item.</summary>
+        public static void Click(Form1 form, string name)
+        {
+            object control = Get<object>(form, name);
+            if (control is ToolStripItem item) item.PerformClick();
+            else Raise(control, "Click");
         }
 
         private static readonly ConcurrentDictionary<Form, bool> answered = new ConcurrentDictionary<Form, bool>();
@@ -177,6 +200,8 @@ namespace PVDBUtility.Tests
             }
             foreach (Form form in forms.Where(f => f.IsHandleCreated && f.Visible && f.Modal && answered.TryAdd(f, true)))
             {
+                // A dialog shown again is answered again.
+                form.VisibleChanged += (sender, e) => { if (!form.Visible) answered.TryRemove(form, out _); };
                 Type type = form.GetType();
                 if (type.Name == "MessageBoxForm")
                 {
@@ -190,9 +215,23 @@ namespace PVDBUtility.Tests
                 {
                     form.BeginInvoke((Action)(() => { prompt.Controls.OfType<TextBox>().First().Text = PromptValue; prompt.DialogResult = DialogResult.OK; }));
                 }
-                else if (!(form is Form1))
+                else if (type.Name == "DialogForm")
                 {
-                    form.BeginInvoke((Action)(() => form.DialogResult = DialogResult.OK));
+                    object owner = Get<object>(form, "owner");
+                    form.BeginInvoke((Action)(() =>
+                    {
+                        if (owner is FileDialog file)
+                        {
+                            Messages.Enqueue(file.FileName);
+                            Get<ComboBox>(file, "fileNameComboBox").Text = ChosenPath;
+                            Get<Button>(file, "openSaveButton").PerformClick();
+                        }
+                        else
+                        {
+                            ((FolderBrowserDialog)owner).SelectedPath = ChosenPath;
+                            Raise(Get<Button>(owner, "okButton"), "Click");
+                        }
+                    }));
                 }
             }
         }
