@@ -117,7 +117,7 @@ namespace PVDBUtility.Tests
         {
             string[] commandLine = new[] { "PVDBUtility.exe" }.Concat(args).ToArray();
             mono_runtime_set_main_args(commandLine.Length, commandLine);
-            while (Messages.TryDequeue(out _)) { }
+            ClearMessages();
             Exception error = uiError = null;
             Thread ui = new Thread(() =>
             {
@@ -142,6 +142,23 @@ namespace PVDBUtility.Tests
             Answer = text => null;
             error = error ?? uiError;
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        public static void ClearMessages()
+        {
+            while (Messages.TryDequeue(out _)) { }
+        }
+
+        /// <summary>A new folder under the test run's own, with these files and their text.</summary>
+        public static string Folder(params string[] namesAndTexts)
+        {
+            string folder = Path.Combine(Root, "f" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            for (int i = 0; i < namesAndTexts.Length; i += 2)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(folder, namesAndTexts[i])));
+                File.WriteAllText(Path.Combine(folder, namesAndTexts[i]), namesAndTexts[i + 1]);
+            }
+            return folder;
         }
 
         /// <summary>Keeps the window running until the condition holds.</summary>
