@@ -32,6 +32,7 @@ namespace PVDBUtility.Tests
         /// <summary>The answer to a message box by its text; null takes Yes or OK.</summary>
         public static Func<string, DialogResult?> Answer = text => null;
         public static string PromptValue = "";
+        private static readonly System.Threading.Timer dialogWatch;
         /// <summary>An exception that a handler of the window let out.</summary>
         private static Exception uiError;
         /// <summary>Set on a file or folder dialog before OK is pressed on it.</summary>
@@ -51,7 +52,7 @@ namespace PVDBUtility.Tests
             Environment.SetEnvironmentVariable("FONTCONFIG_FILE", Path.Combine(Repo, "stubs", "fonts", "fonts.conf"));
             Environment.SetEnvironmentVariable("PATH", Path.Combine(Home, "bin") + ";:" + Environment.GetEnvironmentVariable("PATH"));
             Run("sh", Path.Combine(Home, "register.sh"));
-            new System.Threading.Timer(_ => AnswerDialogs(), null, 100, 100);
+            dialogWatch = new System.Threading.Timer(_ => AnswerDialogs(), null, 100, 100);
             Application.ThreadException += (sender, e) => uiError = e.Exception;
         }
 

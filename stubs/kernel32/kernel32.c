@@ -8,7 +8,7 @@
 #include <strings.h>
 #include <ctype.h>
 
-#define MAX_LINES 4096
+#define MAX_LINES 1024
 #define MAX_LINE 4096
 
 static char *trim(char *s)

@@ -2,7 +2,7 @@
 // Oracle client. An Oracle service is a SQLite file, <SERVICE>.db, in the folder named by
 // ORACLE_STANDIN_DATA (the stand-in Oracle home's dbca creates them); the work is handed on to
 // Mono.Data.Sqlite. The project's Oracle SQL runs as written, adapted in Adapt() and the functions
-// below.
+// below. User names and passwords are not checked.
 using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
