@@ -91,10 +91,16 @@ namespace PVDBUtility.Tests
             return new[] { "/ini", ini, "/productxml", ProductXml }.Concat(more).ToArray();
         }
 
+        /// <summary>A path under the test run's own folder that nothing uses yet.</summary>
+        public static string NewPath(string prefix)
+        {
+            return Path.Combine(Root, prefix + Guid.NewGuid().ToString("N").Substring(0, 8));
+        }
+
         /// <summary>A fresh copy of the example media folder.</summary>
         public static string CopyExample()
         {
-            string media = Path.Combine(Root, "media" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            string media = NewPath("media");
             Run("cp", "-r \"" + Path.Combine(Repo, "example") + "\" \"" + media + "\"");
             return media;
         }
@@ -102,7 +108,7 @@ namespace PVDBUtility.Tests
         /// <summary>A pvision.ini naming the database, with the encrypted default credentials.</summary>
         public static string WriteIni(string alias)
         {
-            string ini = Path.Combine(Root, "pvision" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".ini");
+            string ini = NewPath("pvision") + ".ini";
             File.WriteAllText(ini, "[TeltevoVision]\nDatabaseAlias=" + alias + "\nUID=" + LegacyVisionCrypto.Encrypt("interfaceversion001") + "\nPWD=" + LegacyVisionCrypto.Encrypt("secret") + "\n");
             return ini;
         }
@@ -153,7 +159,7 @@ namespace PVDBUtility.Tests
         /// <summary>A new folder under the test run's own, with these files and their text.</summary>
         public static string Folder(params string[] namesAndTexts)
         {
-            string folder = Path.Combine(Root, "f" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            string folder = NewPath("f");
             for (int i = 0; i < namesAndTexts.Length; i += 2)
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(folder, namesAndTexts[i])));

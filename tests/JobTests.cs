@@ -319,7 +319,7 @@ namespace PVDBUtility.Tests
         [Fact]
         public void Job13_SaveLogWritesTheLogListToTheChosenFile()
         {
-            string file = Path.Combine(Root, "saved" + Guid.NewGuid().ToString("N") + ".log");
+            string file = NewPath("saved") + ".log";
             WithForm(StartArgs(WriteIni("localhost:1521/PVDB")), form =>
             {
                 ListBox log = Get<ListBox>(form, "listBox1");
