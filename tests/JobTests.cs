@@ -127,7 +127,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job06_AutoUpgradeStartsTheUpgradeInTheSimpleLayout()
+        public void Job06_AutoUpgradeRunsTheUpgradeInTheSimpleLayoutThenCloses()
         {
             MakeDatabase("PVDB");
             string media = CopyExample();
@@ -137,6 +137,7 @@ namespace PVDBUtility.Tests
                 WaitForMessage("Database upgrade finished!");
                 Assert.False(Get<TabControl>(form, "tabControl1").Visible);
                 Assert.True(File.Exists(Path.Combine(LogFolder(Path.Combine(media, "upgrade"), "localhost_1521_PVDB"), "tables.sql.log")));
+                PumpUntil(() => form.IsDisposed);
             });
         }
 

@@ -276,6 +276,8 @@ namespace VALVIVEX.PdWixTest
             worker.WorkerReportsProgress = true;
             worker.DoWork += upgradeDatabaseWorker;
             worker.ProgressChanged += workerProgressChanged;
+            if (_autoUpgrade)
+                worker.RunWorkerCompleted += (s, args) => Close();
 
             listBox1.Items.Clear();
 
