@@ -130,6 +130,12 @@ namespace PVDBUtility.Tests
             {
                 try
                 {
+                    // Mono's WindowsFormsSynchronizationContext posts every callback (a
+                    // BackgroundWorker's completion) to one control, made on the first thread that
+                    // used it: the program has one UI thread, the tests one per window.
+                    Control poster = new Control();
+                    poster.CreateControl();
+                    typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, poster);
                     using (Form1 form = new Form1())
                     {
                         form.Show();
