@@ -54,15 +54,23 @@ namespace PVDBUtility.Tests
         public void Job02_CommandLineHelpExitsWithOneAndAnUnknownArgumentShowsUsage()
         {
             // /help ends the process, so it runs in one of its own; Return answers its message box.
-            using (Process program = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(Form1).Assembly.Location + "\" /help") { UseShellExecute = false }))
+            int ExitCode(string args)
             {
-                for (int i = 0; i < 60 && !program.WaitForExit(500); i++)
+                using (Process program = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(Form1).Assembly.Location + "\" " + args) { UseShellExecute = false }))
                 {
-                    Process.Start("xdotool", "key Return").WaitForExit();
+                    for (int i = 0; i < 60 && !program.WaitForExit(500); i++)
+                    {
+                        Process.Start("xdotool", "key Return").WaitForExit();
+                    }
+                    Assert.True(program.HasExited, args);
+                    return program.ExitCode;
                 }
-                Assert.True(program.HasExited);
-                Assert.Equal(1, program.ExitCode);
             }
+            Assert.Equal(1, ExitCode("/help"));
+
+            // /autoupgrade without its script path shows the error and ends, with no upgrade begun.
+            MakeDatabase("PVDB");
+            Assert.Equal(0, ExitCode(string.Join(" ", StartArgs(WriteIni("localhost:1521/PVDB"), "/autoupgrade").Select(arg => "\"" + arg + "\""))));
 
             Record.Exception(() => WithForm(new[] { "/bogus" }, form => { }));
             Assert.Contains(Messages, m => m.StartsWith("Error: Invalid command line") && m.Contains("Usage:"));
@@ -76,8 +84,12 @@ namespace PVDBUtility.Tests
             WithForm(StartArgs(WriteIni("localhost:1521/PVDB")), form =>
             {
                 Get<TextBox>(form, "upgradeScriptDirTextBox").Text = Path.Combine(media, "upgrade");
+                Run("sqlite3", Path.Combine(Data, "PVDB.db"), "INSERT INTO v_install_log VALUES('Upgrade', '4.6.12001', '01.03.2020');"
+                    + "UPDATE props$ SET value$='WE8MSWIN1252' WHERE name='NLS_CHARACTERSET';");
                 Click(form, "upgradeButton");
                 WaitForMessage("Database upgrade finished!");
+                Assert.Equal("4.6.12001 (GPS_NOR)", Get<TextBox>(form, "currentVersionTextBox").Text);
+                Assert.Equal("AMERICA_AMERICAN.WE8MSWIN1252", Get<TextBox>(form, "databaseCharsetTextBox").Text);
 
                 string log = LogFolder(Path.Combine(media, "upgrade"), "localhost_1521_PVDB");
                 Assert.Contains("ALTER TABLE sys_info", File.ReadAllText(Path.Combine(log, "tables.sql.log")));

@@ -169,6 +169,7 @@ namespace VALVIVEX.PdWixTest
 
                 this.toolStripProgressBar1.Minimum = 0;
                 this.toolStripProgressBar1.Maximum = totalTicks+1;
+                this.toolStripProgressBar1.Value = 0;
 
                 this.toolStripProgressBar1.Step = 1;
                 this.toolStripProgressBar1.Style = ProgressBarStyle.Blocks;
@@ -528,7 +529,7 @@ namespace VALVIVEX.PdWixTest
 
                 if (MessageBox.Show($"This will use batch file '{_batchFile}' to create multiple databases!\nDo you want to continue?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    listBox1.Items.Clear();
+                    this.clearListbox();
 
                     using (StreamReader sr = new StreamReader(_batchFile))
                     {
@@ -898,7 +899,8 @@ namespace VALVIVEX.PdWixTest
 
             // Arguments are parsed before the ini default below so /ini can override it. The ini
             // is then read before _dbConnectString decides which tab opens.
-            parseCommandLineArguments();
+            if (!parseCommandLineArguments())
+                return;
 
 
             if (String.IsNullOrEmpty(_pvisionIniPath))
@@ -1209,6 +1211,7 @@ namespace VALVIVEX.PdWixTest
             {
                 MessageBox.Show($"{ex.Message}\n\nUsage:\n{Application.ProductName} [/batchfile <path>] [/productxml <path>] [[/autoupgrade <path>] | /advanced]");
                 Application.Exit();
+                return false;
             }
 
 
