@@ -220,6 +220,12 @@ namespace PVDBUtility.Tests
             Assert.Contains("-createPluggableDatabase -pdbName PDB1 -sourceDB CDB1", Log(pluggable, "dbca.log"));
             Assert.Contains("PVISION01.DBF", Log(pluggable, "pdb_createtablespacesanduser.log"));
             Assert.NotNull(Log(pluggable, "gps.log"));
+            SetupParams taken = Parms(Path.Combine(CopyExample(), "create"), "PDB1");
+            taken.databaseType = SetupParams.eDatabaseType.PdbPluggable;
+            taken.cdbName = "CDB1";
+            Directory.CreateDirectory(taken.logDir);
+            Assert.Equal(ActionResult.Failure, Create(taken));
+            Assert.Null(Log(taken, "gps.log"));
 
             File.Delete(Path.Combine(Data, "CDB2.db"));
             SetupParams container = Parms(Path.Combine(CopyExample(), "create"), "CDB2");

@@ -166,7 +166,8 @@ namespace VALVIVEX.VALVIVEXVision
 
 			if (parms.databaseType == SetupUtils.SetupParams.eDatabaseType.PdbPluggable)
 			{
-				createPluggableDatabase(parms, progressCallback);
+				if (!createPluggableDatabase(parms, progressCallback))
+					return ActionResult.Failure;
 			}
 			else if (!parms.useExistingService)
 			{
@@ -669,7 +670,7 @@ END;
             string sequences = "";
 			try 
 			{
-                OracleConnection con = new OracleConnection(String.Format("Server={0};User ID={1};Password={2};Pooling=False", parms.connectString,
+                using OracleConnection con = new OracleConnection(String.Format("Server={0};User ID={1};Password={2};Pooling=False", parms.connectString,
                     parms.applicationUser, parms.applicationPassword));
                 con.Open();
 			    OracleCommand cmd = new OracleCommand("SELECT count(1) FROM user_objects WHERE object_type IN ('SEQUENCE')", con);
@@ -1097,7 +1098,7 @@ END;
 		{
 			try
             {
-                OracleConnection con = new OracleConnection(String.Format("Server={0};User ID={1};Password={2};Pooling=False;", parms.connectString,
+                using OracleConnection con = new OracleConnection(String.Format("Server={0};User ID={1};Password={2};Pooling=False;", parms.connectString,
                     parms.applicationUser, parms.applicationPassword));
                 con.Open();
 
@@ -1341,7 +1342,7 @@ END;
 
 				string strUpgradeScriptToLoad=parms.GetFullPathOfScriptFile();
 								
-				StreamReader sr = new StreamReader(strUpgradeScriptToLoad);
+				using StreamReader sr = new StreamReader(strUpgradeScriptToLoad);
 				
 				Utilities.DebugMsg(strUpgradeScriptToLoad);
 				while (!sr.EndOfStream)
