@@ -6,8 +6,8 @@
 # PATH, the Windows way.
 set -e
 repo=$(cd "$(dirname "$0")/.." && pwd)
-exe="$repo/001_VALVIVEXPdWixTest/bin/Debug/net48/PVDBUtility.exe"
-[ -f "$exe" ] || dotnet build "$repo/001_VALVIVEXPdWixTest/PVDBUtility.csproj" >&2
+exe="$repo/PVDBUtility/bin/Debug/net48/PVDBUtility.exe"
+[ -f "$exe" ] || dotnet build "$repo/PVDBUtility/PVDBUtility.csproj" >&2
 export ORACLE_STANDIN_DATA="${ORACLE_STANDIN_DATA:-$repo/.standin/oradata}"
 export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$repo/.standin/registry}"
 export FONTCONFIG_FILE="$repo/stubs/fonts/fonts.conf"
