@@ -879,7 +879,7 @@ namespace VALVIVEX.PdWixTest
             this.showLogButton.TabIndex = 13;
             this.showLogButton.Text = "ò";
             this.showLogButton.UseVisualStyleBackColor = true;
-            this.showLogButton.Click += new System.EventHandler(this.showLogButton_Click_2);
+            this.showLogButton.Click += new System.EventHandler(this.showLogButton_Click);
             // 
             // saveLogButton
             // 
@@ -891,7 +891,7 @@ namespace VALVIVEX.PdWixTest
             this.saveLogButton.TabIndex = 12;
             this.saveLogButton.Text = "Save log...";
             this.saveLogButton.UseVisualStyleBackColor = true;
-            this.saveLogButton.Click += new System.EventHandler(this.button2_Click_1);
+            this.saveLogButton.Click += new System.EventHandler(this.saveLogButton_Click);
             // 
             // openFileDialog3
             // 
@@ -914,7 +914,7 @@ namespace VALVIVEX.PdWixTest
             this.moreButton.Text = ">>>";
             this.moreButton.UseVisualStyleBackColor = true;
             this.moreButton.Visible = false;
-            this.moreButton.Click += new System.EventHandler(this.button1_Click_1);
+            this.moreButton.Click += new System.EventHandler(this.moreButton_Click);
             // 
             // alternateDumpFileToolTip
             // 

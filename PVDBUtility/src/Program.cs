@@ -33,7 +33,7 @@ namespace VALVIVEX.PdWixTest
         private int _initialFormHeight;
         private int _initialListBox1Height;
         private int _initialListBox1Top;
-        private int _initialButton2Top;
+        private int _initialSaveLogButtonTop;
 
         string _pvisionIniPath = "";
         string _dbscriptDir;
@@ -155,12 +155,12 @@ namespace VALVIVEX.PdWixTest
         /// therefore leaves it one short of full, and only a finished call to ProgressCallback sets
         /// it to Maximum.
         /// </summary>
-        public ActionResult InitProgressCallback(string actionName, string progressString1, int tickIncrement, int totalTicks)
+        public ActionResult InitProgressCallback(string actionName, string progressString, int tickIncrement, int totalTicks)
         {
             if (this.InvokeRequired)
             {
                 PdWixUtils.initProgressCallbackCallback d = new PdWixUtils.initProgressCallbackCallback(InitProgressCallback);
-                this.Invoke(d, new object[] { actionName, progressString1, tickIncrement, totalTicks });
+                this.Invoke(d, new object[] { actionName, progressString, tickIncrement, totalTicks });
                 return ActionResult.Success;
             }
             else
@@ -626,8 +626,8 @@ namespace VALVIVEX.PdWixTest
             // Start the worker thread
             listBox1.Items.Clear();
             // The home key is read on the UI thread and passed as the worker argument.
-            string s = (oraHomeNameComboBox.SelectedItem as ComboboxItem).Value.ToString();
-            worker.RunWorkerAsync(s);
+            string oracleHomeKeyName = (oraHomeNameComboBox.SelectedItem as ComboboxItem).Value.ToString();
+            worker.RunWorkerAsync(oracleHomeKeyName);
         }
 
         private bool VerifyMemoryParameters()
@@ -891,7 +891,7 @@ namespace VALVIVEX.PdWixTest
             _initialListBox1Top = listBox1.Top;
             _initialListBox1Height = listBox1.Height;
 
-            _initialButton2Top = saveLogButton.Top;
+            _initialSaveLogButtonTop = saveLogButton.Top;
 
 
             this.Text = this.Text + " v." + Application.ProductVersion;
@@ -1319,7 +1319,7 @@ namespace VALVIVEX.PdWixTest
 
         }
 
-        private void button2_Click_1(object sender, EventArgs e)
+        private void saveLogButton_Click(object sender, EventArgs e)
         {
             // The default file name follows the active tab.
             if (tabControl1.SelectedTab == tabUpgrade)
@@ -1334,14 +1334,14 @@ namespace VALVIVEX.PdWixTest
 
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                StreamWriter FS = new StreamWriter(saveFileDialog1.FileName);
+                StreamWriter logWriter = new StreamWriter(saveFileDialog1.FileName);
 
                 for (int i = 0; i < listBox1.Items.Count; i++)
                 {
-                    FS.WriteLine((listBox1.Items[i].ToString()));
+                    logWriter.WriteLine(listBox1.Items[i].ToString());
                 }
 
-                FS.Close();
+                logWriter.Close();
                 MessageBox.Show("Log file written!");
             }
 
@@ -1394,7 +1394,7 @@ namespace VALVIVEX.PdWixTest
             VerifyCreateParameters();
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void moreButton_Click(object sender, EventArgs e)
         {
             // Toggles based on current visibility, then relabels the button to match.
             SetAdvancedGUIMode(!this.tabControl1.Visible);
@@ -1416,7 +1416,7 @@ namespace VALVIVEX.PdWixTest
         }
 
 
-        private void showLogButton_Click_2(object sender, EventArgs e)
+        private void showLogButton_Click(object sender, EventArgs e)
         {
             this.ShowLogWindow(!this.listBox1.Visible);
         }

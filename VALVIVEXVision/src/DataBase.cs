@@ -85,10 +85,10 @@ namespace VALVIVEX.VALVIVEXVision
 				if (serviceController.ServiceName.IndexOf("OracleService") > -1)
 				{
 					string sid = serviceController.ServiceName.Substring(13);
-					int it = cb.Items.Add(sid);
+					int index = cb.Items.Add(sid);
 					if (sid.Equals(defaultSid, StringComparison.CurrentCultureIgnoreCase))
 					{
-						cb.SelectedIndex = it;
+						cb.SelectedIndex = index;
 
 					}
 				}
@@ -784,8 +784,8 @@ END;
             // Set current dir to the script directory
             Directory.SetCurrentDirectory(parms.scriptDir);
 
-            decimal mempartcent = Utilities.GetSystemTotalPhysicalRamInKbytes() * parms.memTargetPercentage / new decimal(100) / new decimal(1024);
-            uint umem = Convert.ToUInt32(mempartcent);
+            decimal memTargetInMBytes = Utilities.GetSystemTotalPhysicalRamInKbytes() * parms.memTargetPercentage / new decimal(100) / new decimal(1024);
+            uint umem = Convert.ToUInt32(memTargetInMBytes);
 
             string options = string.Format("-listeners LISTENER -silent -createDatabase -templateName \"{0}\" -gdbName {1} -sid {2} -sysPassword {3} -systemPassword {4} {5} {6} -variables {7}MEM_TARGET=\"{8}M\" -totalMemory {9} -initParams DB_CREATE_FILE_DEST=\"{10}\",db_recovery_file_dest=\"{11}\" -dataFileDestination \"{12}\" -recoveryAreaDestination \"{13}\"",
                 dbconfig, parms.globalDBName, parms.sid, parms.sysPassword, parms.sysPassword,
