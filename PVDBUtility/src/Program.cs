@@ -294,7 +294,7 @@ namespace VALVIVEX.PdWixTest
         {
             SetupParams parms;
 
-            parms = parms = new SetupParams();
+            parms = new SetupParams();
             parms.productXmlFile = _productXmlFile;
             parms.sysPassword = sysPassword.Text;
             parms.applicationUser = _appUser;
@@ -651,7 +651,7 @@ namespace VALVIVEX.PdWixTest
             // Convert.ToUInt32 on a decimal rounds to the nearest whole number. Example: 8,388,608
             // KB of RAM at 40% gives 3,355,443.2 KB, and dividing by 1024 gives 3276.8, stored as
             // 3277 MB.
-            return Convert.ToUInt32(((decimal)Utilities.GetSystemTotalPhysicalRamInKbytes() * percentage / (decimal)100) / (decimal)1024);
+            return Convert.ToUInt32(Utilities.GetSystemTotalPhysicalRamInKbytes() * percentage / 100 / 1024);
         }
 
         /// <summary>
@@ -926,7 +926,7 @@ namespace VALVIVEX.PdWixTest
             }
 
             // DATABASE CREATE
-            string curDir = System.Environment.CurrentDirectory.ToString();
+            string curDir = System.Environment.CurrentDirectory;
             string filename = Path.Combine(curDir, "create\\\\gps.sql");
 
             if (File.Exists(filename))
@@ -1012,7 +1012,7 @@ namespace VALVIVEX.PdWixTest
             }
 
 
-            databaseTypeComboBox.SelectedIndex = 0;
+            databaseTypeComboBox.SelectedIndex = (int)SetupParams.eDatabaseType.SingleInstanceLocal;
             label11.Enabled = databaseTypeComboBox.Enabled;
             label8.Enabled = serverNameTextBox.Enabled;
             label11.Enabled = portNumberTextBox.Enabled;
@@ -1102,14 +1102,13 @@ namespace VALVIVEX.PdWixTest
         {
             try
             {
-                int i = 0;
                 // args[0] is the executable path, so Length > 1 means at least one real argument
                 // was given. Matching is case-insensitive, and both / and - prefixes are accepted.
                 String[] args = Environment.GetCommandLineArgs();
                 bool bValidCommandLine = false;
                 bool bhelp = false;
 
-                for (i = 0; i < args.Length; i++)
+                for (int i = 0; i < args.Length; i++)
                 {
                     switch (args[i].ToLower())
                     {

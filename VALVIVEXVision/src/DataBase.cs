@@ -48,7 +48,7 @@ namespace VALVIVEX.VALVIVEXVision
         }
 
         
-        public Database( Session session ):base()
+        public Database( Session session )
         {
             oracleTools = new Tools(session);
             optionsDictionary = new Dictionary<string, string>();
@@ -784,7 +784,7 @@ END;
             // Set current dir to the script directory
             Directory.SetCurrentDirectory(parms.scriptDir);
 
-            decimal memTargetInMBytes = Utilities.GetSystemTotalPhysicalRamInKbytes() * parms.memTargetPercentage / new decimal(100) / new decimal(1024);
+            decimal memTargetInMBytes = Utilities.GetSystemTotalPhysicalRamInKbytes() * parms.memTargetPercentage / 100 / 1024;
             uint umem = Convert.ToUInt32(memTargetInMBytes);
 
             string options = string.Format("-listeners LISTENER -silent -createDatabase -templateName \"{0}\" -gdbName {1} -sid {2} -sysPassword {3} -systemPassword {4} {5} {6} -variables {7}MEM_TARGET=\"{8}M\" -totalMemory {9} -initParams DB_CREATE_FILE_DEST=\"{10}\",db_recovery_file_dest=\"{11}\" -dataFileDestination \"{12}\" -recoveryAreaDestination \"{13}\"",
@@ -887,7 +887,7 @@ END;
 
                     if (!bIsUpgrading)
                     {
-                        parms.productID = productXml.SelectSingleNode("/Product/@Id").Value.ToString();
+                        parms.productID = productXml.SelectSingleNode("/Product/@Id").Value;
                     }
 				}
 				catch (Exception )
