@@ -12,8 +12,7 @@ using static PVDBUtility.Tests.Harness;
 namespace PVDBUtility.Tests
 {
     /// <summary>
-    /// One test for each job of ../shared/JOBS.md, numbered as there, run through the main
-    /// window the way a user runs it.
+    /// One test for each of the program's jobs, run through the main window the way a user runs it.
     /// </summary>
     public class JobTests
     {
@@ -33,7 +32,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job01_StartShowsMediaOracleHomeAndDatabase()
+        public void StartShowsMediaOracleHomeAndDatabase()
         {
             MakeDatabase("PVDB");
             WithForm(StartArgs(WriteIni("localhost:1521/PVDB")), form =>
@@ -51,7 +50,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job02_CommandLineHelpExitsWithOneAndAnUnknownArgumentShowsUsage()
+        public void CommandLineHelpExitsWithOneAndAnUnknownArgumentShowsUsage()
         {
             // /help ends the process, so it runs in one of its own; Return answers its message box.
             int ExitCode(string args)
@@ -77,7 +76,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job03_UpgradeRunsTheScriptFolderAndLogsEachStep()
+        public void UpgradeRunsTheScriptFolderAndLogsEachStep()
         {
             MakeDatabase("PVDB");
             string media = CopyExample();
@@ -102,7 +101,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job04_UninstallRunsTheChosenUninstallInf()
+        public void UninstallRunsTheChosenUninstallInf()
         {
             MakeDatabase("PVDB");
             string media = CopyExample();
@@ -120,7 +119,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job05_BatchUpgradeUpgradesEachConnectStringWithOneMessage()
+        public void BatchUpgradeUpgradesEachConnectStringWithOneMessage()
         {
             MakeDatabase("PVDB1");
             MakeDatabase("PVDB2");
@@ -139,7 +138,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job06_AutoUpgradeRunsTheUpgradeInTheSimpleLayoutThenCloses()
+        public void AutoUpgradeRunsTheUpgradeInTheSimpleLayoutThenCloses()
         {
             MakeDatabase("PVDB");
             string media = CopyExample();
@@ -154,7 +153,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job07_CreateMakesTheDatabaseWithTheTemplateAndWritesPvisionIni()
+        public void CreateMakesTheDatabaseWithTheTemplateAndWritesPvisionIni()
         {
             File.Delete(Path.Combine(Data, "NEWDB.db"));
             string media = CopyExample();
@@ -184,7 +183,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job08_BatchCreateMakesEachSidWithItsOwnDump()
+        public void BatchCreateMakesEachSidWithItsOwnDump()
         {
             File.Delete(Path.Combine(Data, "BDB1.db"));
             File.Delete(Path.Combine(Data, "BDB2.db"));
@@ -211,7 +210,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job09_CreateTabChecksFollowTheInputs()
+        public void CreateTabChecksFollowTheInputs()
         {
             MakeDatabase("CDB1");
             string media = CopyExample();
@@ -265,7 +264,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job10_MemoryTargetShowsItsShareOfTheRamAndMarksValuesOutOfRange()
+        public void MemoryTargetShowsItsShareOfTheRamAndMarksValuesOutOfRange()
         {
             WithForm(StartArgs(WriteIni("")), form =>
             {
@@ -281,7 +280,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job11_ChoosingAnOracleHomeShowsItsDetails()
+        public void ChoosingAnOracleHomeShowsItsDetails()
         {
             const string key = "SOFTWARE\\ORACLE\\KEY_OraClient19Home2";
             string oracleHome = Home;
@@ -314,7 +313,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job12_LeavingTheConnectStringReadsThatDatabase()
+        public void LeavingTheConnectStringReadsThatDatabase()
         {
             MakeDatabase("PVDB");
             MakeDatabase("OTHERDB", UpgradeableRows + "UPDATE sys_info SET si_value='BHT'; INSERT INTO v_install_log VALUES('Service Pack', '5.0.100', '01.06.2026');"
@@ -330,7 +329,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job13_SaveLogWritesTheLogListToTheChosenFile()
+        public void SaveLogWritesTheLogListToTheChosenFile()
         {
             string file = NewPath("saved") + ".log";
             WithForm(StartArgs(WriteIni("localhost:1521/PVDB")), form =>
@@ -347,7 +346,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job14_LayoutMenusAndButtonsShowAndHideItsParts()
+        public void LayoutMenusAndButtonsShowAndHideItsParts()
         {
             WithForm(StartArgs(WriteIni("localhost:1521/PVDB")), form =>
             {
@@ -377,7 +376,7 @@ namespace PVDBUtility.Tests
         }
 
         [Fact]
-        public void Job15_BrowseButtonsFillTheirBoxes()
+        public void BrowseButtonsFillTheirBoxes()
         {
             string media = CopyExample();
             Directory.CreateDirectory(Path.Combine(media, "oradata"));
