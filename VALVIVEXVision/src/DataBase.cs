@@ -957,7 +957,7 @@ END;
                 }
 		}
 
-		private void createSetupLogEntry(VALVIVEX.VALVIVEXVision.SetupUtils.SetupParams parms, ProgressCallback progressCallback, string sourceDir)
+		private void createSetupLogEntry(SetupUtils.SetupParams parms, ProgressCallback progressCallback, string sourceDir)
 		{
 			if (progressCallback!=null) progressCallback("Logging setup...", false);			
 			logSetupInDatabase(parms, 1, sourceDir, "");
@@ -1115,11 +1115,11 @@ END;
 			catch (Exception) {}
 			return "";
 		}
-		public ActionResult RunUninstallDBScripts(VALVIVEX.VALVIVEXVision.SetupUtils.SetupParams parms, InitProgressCallback initProgressCallback, ProgressCallback progressCallback)
+		public ActionResult RunUninstallDBScripts(SetupUtils.SetupParams parms, InitProgressCallback initProgressCallback, ProgressCallback progressCallback)
 		{
 			return RunUninstallDBScripts(parms, initProgressCallback, progressCallback, false, false);
 		}
-		public ActionResult RunUninstallDBScripts(VALVIVEX.VALVIVEXVision.SetupUtils.SetupParams parms, InitProgressCallback initProgressCallback, ProgressCallback progressCallback, bool ignoreException, bool bRunningInBatchMode)
+		public ActionResult RunUninstallDBScripts(SetupUtils.SetupParams parms, InitProgressCallback initProgressCallback, ProgressCallback progressCallback, bool ignoreException, bool bRunningInBatchMode)
 		{
 			optionsDictionary.Clear();
 
@@ -1470,7 +1470,7 @@ END;
 							string varName = scriptSpec[3].Trim();
 							string dialogTitle =  "";
 
-							using (global::VALVIVEX.Teltevo.VALVIVEXVision.TextPromptBox txtPromptBox = new global::VALVIVEX.Teltevo.VALVIVEXVision.TextPromptBox(promptMessage, dialogTitle))
+							using (VALVIVEX.Teltevo.VALVIVEXVision.TextPromptBox txtPromptBox = new VALVIVEX.Teltevo.VALVIVEXVision.TextPromptBox(promptMessage, dialogTitle))
 							{
 								if (txtPromptBox.ShowDialog()==DialogResult.OK)
 								{
