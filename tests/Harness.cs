@@ -138,6 +138,7 @@ namespace PVDBUtility.Tests
                     typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, poster);
                     using (Form1 form = new Form1())
                     {
+                        PaintWithoutDoubleBuffer(form);
                         form.Show();
                         if (uiError != null) ExceptionDispatchInfo.Capture(uiError).Throw();
                         steps(form);
@@ -155,6 +156,19 @@ namespace PVDBUtility.Tests
             Answer = text => null;
             error = error ?? uiError;
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>
+        /// The program shows message boxes from its worker threads, and Mono's ShowDialog disables,
+        /// and so invalidates, every open window from that thread; libgdiplus fails or crashes when
+        /// a double-buffered control's invalid region changes there while the window's thread
+        /// paints it. Without double buffering, the window keeps no such region.
+        /// </summary>
+        private static void PaintWithoutDoubleBuffer(Control control)
+        {
+            typeof(Control).GetMethod("SetStyle", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(control, new object[] { ControlStyles.OptimizedDoubleBuffer | ControlStyles.DoubleBuffer, false });
+            foreach (Control child in control.Controls) PaintWithoutDoubleBuffer(child);
         }
 
         public static void ClearMessages()
